@@ -57,6 +57,10 @@ public class AdsManager : MonoBehaviour
 	int nativewidth;
 	int nativeAdPos;
 
+	public string BannerId, InterstitialId, UnityAdsId, HeyzapId, AppLovinSdkKey;
+	public int BannerPosition;
+	public bool SmartBanner;
+
 	void Awake ()
 	{
 		HZInterstitialAd.SetDisplayListener (listener);
@@ -76,7 +80,11 @@ public class AdsManager : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{   
-	
+		// Starts every network from the ids the scene sets.
+		initAdmob (BannerId, InterstitialId, BannerPosition, SmartBanner);
+		InitUnityadd (UnityAdsId);
+		InitHeyzap (HeyzapId);
+		InitAppLovin (AppLovinSdkKey);
 		AppLovin.SetUnityAdListener (this.gameObject.name);
 	
 	}

@@ -36,8 +36,8 @@ public class camRot : MonoBehaviour
 		calibrateAccelerometer();
 		
 		var angles = transform.eulerAngles;
-		x = angles.x;
-		y = angles.y;
+		x = angles.y;
+		y = angles.x;
 		distanceCurrent = distanceInitial;
 
 		if (GetComponent<Rigidbody>()) GetComponent<Rigidbody>().freezeRotation = true;
