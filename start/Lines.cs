@@ -76,7 +76,7 @@ public static class Lines
 			Active (w [1]).transform.position = new Vector3 (Number (w [2]), Number (w [3]), Number (w [4]));
 			return true;
 		case "drive":
-			GameObject car = Engine.Objects ().First (g => g.activeInHierarchy && g.tag == "Player" && g.GetComponent<RCC_CarControllerV3> ());
+			GameObject car = Engine.Objects ().FirstOrDefault (g => g.activeInHierarchy && g.tag == "Player" && g.GetComponent<RCC_CarControllerV3> ());
 			car.GetComponent<Rigidbody> ().velocity = car.transform.rotation * Vector3.forward * (Number (w [1]) / 3.6f);
 			return true;
 		case "fill":

@@ -61,6 +61,7 @@ namespace UnityEngine
 			touches.Clear ();
 			keys.Clear ();
 			axes.Clear ();
+			acceleration = Vector3.zero;
 			PlayerPrefs.ints.Clear ();
 			Time.timeScale = 1f;
 			AudioListener.volume = 1f;
@@ -72,7 +73,7 @@ namespace UnityEngine
 			scenes.Add (new KeyValuePair<string, Action> (name, build));
 		}
 
-		public static int SceneIndex (string name)
+		internal static int SceneIndex (string name)
 		{
 			return scenes.FindIndex (s => s.Key == name);
 		}
@@ -148,7 +149,7 @@ namespace UnityEngine
 		}
 
 		// Calls a message by name, private ones too; an exception is printed and the game goes on.
-		public static object Call (MonoBehaviour b, string name, params object[] args)
+		internal static object Call (MonoBehaviour b, string name, params object[] args)
 		{
 			string key = b.GetType ().FullName + "." + name;
 			if (!methods.TryGetValue (key, out MethodInfo method))

@@ -41,7 +41,7 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType (Type type)
 		{
-			return Engine.Objects ().SelectMany (g => g.components).FirstOrDefault (c => type.IsInstanceOfType (c));
+			return Engine.Objects ().Where (g => g.activeInHierarchy).SelectMany (g => g.components).FirstOrDefault (c => type.IsInstanceOfType (c));
 		}
 	}
 
@@ -89,8 +89,9 @@ namespace UnityEngine
 		public T GetComponentInParent<T> ()
 		{
 			for (Transform t = transform; t; t = t.parent) {
-				if (t.gameObject.GetComponent<T> () != null)
-					return t.gameObject.GetComponent<T> ();
+				T found = t.gameObject.GetComponent<T> ();
+				if (found != null)
+					return found;
 			}
 			return default (T);
 		}
@@ -227,9 +228,7 @@ namespace UnityEngine
 
 	public enum RigidbodyConstraints
 	{
-		None = 0,
-		FreezeRotation = 112,
-		FreezeAll = 126
+		None = 0
 	}
 
 	// A non-kinematic Rigidbody moves its transform by velocity each frame (Engine.Frame).

@@ -63,7 +63,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Escape,
 		F
 	}
