@@ -211,13 +211,16 @@ namespace UnityEngine
 			if (contact == null)
 				return;
 			contacts.Remove (contact);
-			if (IsTrigger (contact)) {
-				Send (a, "OnTriggerExit", b.GetComponent<Collider> ());
-				Send (b, "OnTriggerExit", a.GetComponent<Collider> ());
-			} else {
-				Send (a, "OnCollisionExit", new Collision { gameObject = b });
-				Send (b, "OnCollisionExit", new Collision { gameObject = a });
-			}
+			Both (contact, IsTrigger (contact) ? "OnTriggerExit" : "OnCollisionExit");
+		}
+
+		// Each side gets the message: a trigger message with the other's collider, a collision one
+		// with a Collision naming the other.
+		static void Both (Contact c, string message)
+		{
+			bool trigger = message.StartsWith ("OnTrigger");
+			Send (c.a, message, trigger ? (object)c.b.GetComponent<Collider> () : new Collision { gameObject = c.b });
+			Send (c.b, message, trigger ? (object)c.a.GetComponent<Collider> () : new Collision { gameObject = c.a });
 		}
 
 		static bool IsTrigger (Contact c)
@@ -239,16 +242,13 @@ namespace UnityEngine
 				    || !c.a.GetComponent<Collider> ().enabled || !c.b.GetComponent<Collider> ().enabled)
 					continue;
 				if (IsTrigger (c)) {
-					Send (c.a, "OnTriggerStay", c.b.GetComponent<Collider> ());
-					Send (c.b, "OnTriggerStay", c.a.GetComponent<Collider> ());
+					Both (c, "OnTriggerStay");
 				} else {
 					if (!c.entered) {
 						c.entered = true;
-						Send (c.a, "OnCollisionEnter", new Collision { gameObject = c.b });
-						Send (c.b, "OnCollisionEnter", new Collision { gameObject = c.a });
+						Both (c, "OnCollisionEnter");
 					}
-					Send (c.a, "OnCollisionStay", new Collision { gameObject = c.b });
-					Send (c.b, "OnCollisionStay", new Collision { gameObject = c.a });
+					Both (c, "OnCollisionStay");
 				}
 			}
 
