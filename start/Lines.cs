@@ -83,7 +83,7 @@ public static class Lines
 			Active (w [1]).GetComponent<Image> ().fillAmount = Number (w [2]);
 			return true;
 		case "send":
-			Active (w [1]).SendMessage (w [2], w.Length > 3 ? (object)Number (w [3]) : null);
+			Engine.Message (Active (w [1]), w [2], w.Skip (3).ToArray<object> ());
 			return true;
 		case "finger":
 			fingers.Add (new Touch {
@@ -101,7 +101,7 @@ public static class Lines
 		case "show":
 			if (w.Length > 1)
 				return Show (w [1]);
-			Engine.Print ("scene " + Application.loadedLevelName + ", time scale " + Time.timeScale);
+			Engine.Print ("scene " + Application.loadedLevelName + ", time scale " + Time.timeScale + ", volume " + AudioListener.volume);
 			foreach (KeyValuePair<string, int> pref in Engine.Prefs ())
 				Engine.Print ("pref " + pref.Key + " = " + pref.Value);
 			foreach (Text text in Engine.Objects ().Where (g => g.activeInHierarchy).Select (g => g.GetComponent<Text> ()).Where (x => x && x.text != ""))
@@ -118,6 +118,15 @@ public static class Lines
 		Text text = g.GetComponent<Text> ();
 		Engine.Print (name + (g.activeInHierarchy ? " active" : " inactive") + " at " + g.transform.position + ", rotation " + g.transform.eulerAngles
 			+ (image ? ", fill " + image.fillAmount.ToString ("0.###") : "") + (text ? ", text \"" + text.text + "\"" : ""));
+		// Each part that can be turned on or off, and the values the jobs change.
+		foreach (Component c in g.GetComponentsInChildren<Component> ().Where (c => c.gameObject == g)) {
+			bool? on = c is Behaviour ? ((Behaviour)c).enabled : c is Collider ? ((Collider)c).enabled : c is MeshRenderer ? ((MeshRenderer)c).enabled : (bool?)null;
+			RCC_Camera view = c as RCC_Camera;
+			LensFlare flare = c as LensFlare;
+			if (on.HasValue)
+				Engine.Print (c.GetType ().Name + (on.Value ? " on" : " off") + (view ? ", distance " + view.distance + " height " + view.height : "")
+					+ (c == image && image.sprite ? ", sprite " + image.sprite.name : "") + (flare ? ", brightness " + flare.brightness : ""));
+		}
 		return true;
 	}
 

@@ -224,6 +224,7 @@ public static class Scenes
 		GameObject g = new GameObject (name) { tag = tag };
 		if (parent)
 			g.transform.parent = parent.transform;
+		g.transform.position = parent ? parent.transform.position : Vector3.zero;
 		g.SetActive (active);
 		return g;
 	}

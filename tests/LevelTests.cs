@@ -113,7 +113,8 @@ public class LevelTests : Play
 		Run ("move Bus 70 0 0", "enter RacerSpot", "wait 4.2");
 		Assert.True (Game.StartTimer && Active ("RacerMarker"));
 		Assert.False (Active ("Female_Racer"));
-		Run ("move Bus 15 0 10", "wait 0.1");
+		Get ("Bus").transform.position = Get ("RacerMarker").transform.position + new Vector3 (15, 0, 10);
+		Run ("wait 0.1");
 		Assert.Equal ("Jump out from Car to Damage The Racer", TextOf ("ObjectiveCarText"));
 		Assert.True (Get ("JumpHint").GetComponent<Animator> ().enabled);
 		Run ("drive 40", "click ExitCarButton", "wait 0.1", "enter Sunny1 Bus", "wait 0.1");

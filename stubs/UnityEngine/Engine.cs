@@ -167,6 +167,13 @@ namespace UnityEngine
 			}
 		}
 
+		// SendMessage, and the host's own message with any number of values, each converted by Call.
+		public static void Message (GameObject g, string name, params object[] args)
+		{
+			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour> ().ToList ())
+				Call (b, name, args);
+		}
+
 		static void Send (GameObject g, string name, object arg)
 		{
 			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour> ().ToList ()) {
@@ -237,7 +244,8 @@ namespace UnityEngine
 			foreach (UnityEngine.AI.NavMeshAgent agent in live.Select (g => g.GetComponent<UnityEngine.AI.NavMeshAgent> ()).Where (a => a && a.enabled))
 				agent.Move (Time.deltaTime);
 
-			foreach (Contact c in contacts.ToList ()) {
+			// Physics doesn't step while time is stopped, so no contact is sent then.
+			foreach (Contact c in Time.timeScale > 0 ? contacts.ToList () : new List<Contact> ()) {
 				if (c.a.destroyed || c.b.destroyed || !c.a.activeInHierarchy || !c.b.activeInHierarchy
 				    || !c.a.GetComponent<Collider> ().enabled || !c.b.GetComponent<Collider> ().enabled)
 					continue;

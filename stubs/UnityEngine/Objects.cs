@@ -108,8 +108,7 @@ namespace UnityEngine
 
 		public void SendMessage (string methodName, object value)
 		{
-			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour> ().ToList ())
-				Engine.Call (behaviour, methodName, value);
+			Engine.Message (this, methodName, value);
 		}
 
 		public static GameObject Find (string name)
