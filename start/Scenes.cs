@@ -222,9 +222,11 @@ public static class Scenes
 	static GameObject Make (string name, GameObject parent = null, bool active = true, string tag = "Untagged")
 	{
 		GameObject g = new GameObject (name) { tag = tag };
-		if (parent)
+		// A child starts where its parent is.
+		if (parent) {
 			g.transform.parent = parent.transform;
-		g.transform.position = parent ? parent.transform.position : Vector3.zero;
+			g.transform.position = parent.transform.position;
+		}
 		g.SetActive (active);
 		return g;
 	}

@@ -244,9 +244,9 @@ namespace UnityEngine
 			foreach (UnityEngine.AI.NavMeshAgent agent in live.Select (g => g.GetComponent<UnityEngine.AI.NavMeshAgent> ()).Where (a => a && a.enabled))
 				agent.Move (Time.deltaTime);
 
-			// Physics doesn't step while time is stopped, so no contact is sent then.
-			foreach (Contact c in Time.timeScale > 0 ? contacts.ToList () : new List<Contact> ()) {
-				if (c.a.destroyed || c.b.destroyed || !c.a.activeInHierarchy || !c.b.activeInHierarchy
+			foreach (Contact c in contacts.ToList ()) {
+				// Physics doesn't step while time is stopped, so no contact is sent then.
+				if (Time.timeScale <= 0 || c.a.destroyed || c.b.destroyed || !c.a.activeInHierarchy || !c.b.activeInHierarchy
 				    || !c.a.GetComponent<Collider> ().enabled || !c.b.GetComponent<Collider> ().enabled)
 					continue;
 				if (IsTrigger (c)) {

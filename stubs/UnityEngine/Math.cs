@@ -69,7 +69,7 @@ namespace UnityEngine
 
 		public static Quaternion identity { get { return new Quaternion (0, 0, 0, 1); } }
 
-		Num.Quaternion N { get { return new Num.Quaternion (x, y, z, w); } }
+		internal Num.Quaternion N { get { return new Num.Quaternion (x, y, z, w); } }
 		static Quaternion U (Num.Quaternion q) { return new Quaternion (q.X, q.Y, q.Z, q.W); }
 
 		public static Quaternion Euler (float x, float y, float z)
@@ -124,8 +124,7 @@ namespace UnityEngine
 
 		public static Matrix4x4 TRS (Vector3 pos, Quaternion q, Vector3 s)
 		{
-			Num.Quaternion rotation = new Num.Quaternion (q.x, q.y, q.z, q.w);
-			return new Matrix4x4 { m = Num.Matrix4x4.CreateScale (s.N) * Num.Matrix4x4.CreateFromQuaternion (rotation) * Num.Matrix4x4.CreateTranslation (pos.N) };
+			return new Matrix4x4 { m = Num.Matrix4x4.CreateScale (s.N) * Num.Matrix4x4.CreateFromQuaternion (q.N) * Num.Matrix4x4.CreateTranslation (pos.N) };
 		}
 
 		public Matrix4x4 inverse {
