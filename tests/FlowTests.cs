@@ -130,8 +130,10 @@ public class FlowTests : Play
 	public void EntryTriggerOffersTheCarFGetsInExitCarGetsOutAndTheToggleFlipsSteering ()
 	{
 		RCC_Settings.instance.useSteeringWheelForSteering = true;
-		Level (2);
+		Level (3);
 		Assert.Equal ("Buttons", Game.MissionTargets [98].GetComponent<Image> ().sprite.name);
+		Run ("enter InEyes", "wait 0.1", "leave InEyes");
+		Assert.False (Active ("GetInButton"));
 		Run ("enter BusEntry", "wait 0.1");
 		Assert.True (Active ("GetInButton"));
 		Run ("key F");
@@ -143,10 +145,10 @@ public class FlowTests : Play
 		Assert.Equal (17f, view.distance);
 		Assert.Equal (4f, view.height);
 		Run ("click ControlButton");
-		Assert.True (RCC_Settings.instance.useSteeringWheelForSteering);
-		Run ("click ControlButton");
 		Assert.False (RCC_Settings.instance.useSteeringWheelForSteering);
 		Assert.Equal ("Handle", Game.MissionTargets [98].GetComponent<Image> ().sprite.name);
+		Run ("click ControlButton");
+		Assert.True (RCC_Settings.instance.useSteeringWheelForSteering);
 		Run ("move Bus 5 0 5", "click ExitCarButton");
 		Assert.Equal ("TrafficCar", bus.tag);
 		Assert.True (Active ("Player") && Active ("FootControls"));
@@ -181,7 +183,7 @@ public class FlowTests : Play
 		Assert.InRange (stopped, 0.98f, 1f);
 		Run ("wait 1");
 		Assert.Equal (stopped, Game.MissionTime);
-		Run ("click CloseVideoButton");
+		Run ("click CloseVideoButton", "wait 0.1");
 		Assert.False (Active ("VideoOffer"));
 		Assert.True (Active ("FailedUI"));
 		Assert.Equal ("Failed 5", TextOf ("MessageFailed"));

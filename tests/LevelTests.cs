@@ -161,6 +161,8 @@ public class LevelTests : Play
 		Run ("wait 5");
 		Assert.True (Active ("CompleteUI"));
 		Assert.Equal (7, Pref ("UnlockedLevels"));
+		Run ("wait 1", "click NextButton", "wait 0.1");
+		Assert.Equal (1, Count ("unity ads: video shown"));
 	}
 
 	[Fact]
@@ -179,6 +181,8 @@ public class LevelTests : Play
 		Run ("wait 1.5");
 		Assert.True (Active ("FailedUI"));
 		Assert.Equal ("Failed 6", TextOf ("MessageFailed"));
+		Run ("click RestartFailedButton", "wait 0.1");
+		Assert.Equal (1, Count ("admob: banner TopLeft 300x250 shown at 6"));
 	}
 
 	[Fact]
@@ -238,6 +242,8 @@ public class LevelTests : Play
 		Run ("wait 1.6");
 		Assert.True (Active ("CompleteUI"));
 		Assert.Equal (9, Pref ("UnlockedLevels"));
+		Run ("wait 1", "click NextButton", "wait 0.1");
+		Assert.Equal (1, Count ("unity ads: video shown"));
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -19,6 +20,12 @@ public abstract class Play
 	}
 
 	protected string Printed { get { return printed.ToString (); } }
+
+	// How many times the run has printed that line.
+	protected int Count (string line)
+	{
+		return Regex.Matches (Printed, Regex.Escape (line)).Count;
+	}
 
 	protected static void Run (params string[] lines)
 	{

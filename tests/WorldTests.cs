@@ -81,6 +81,12 @@ public class WorldTests : Play
 		Run ("axis Mouse X 2", "wait 0.1");
 		Assert.InRange (orbit.eulerAngles.y, 1f, 90f);
 		Assert.InRange (Vector3.Distance (orbit.position, car.position), 9.9f, 10.1f);
+		Run ("axis Mouse X 0.3", "wait 0.1");
+		for (int frame = 0; frame < 2; frame++) {
+			yaw = orbit.eulerAngles.y;
+			Run ("wait 0.0167");
+			Assert.InRange (orbit.eulerAngles.y - yaw, 1.49f, 1.51f);
+		}
 		Run ("click CameraButton", "wait 0.1");
 		yaw = orbit.eulerAngles.y;
 		Run ("wait 0.1");
@@ -90,7 +96,7 @@ public class WorldTests : Play
 	[Fact]
 	public void FollowTargetAndLookAtPlayerKeepToThePlayerAndFindItAgain ()
 	{
-		Level (2);
+		Level (9);
 		Run ("move Player 10 0 0", "wait 0.1");
 		Assert.Equal (new Vector3 (10, 7.5f, 0), Get ("MapCamera").transform.position);
 		Assert.InRange (Get ("PlayerPointer").transform.eulerAngles.y, 89.9f, 90.1f);
@@ -99,6 +105,10 @@ public class WorldTests : Play
 		Run ("click ExitCarButton", "move Player 0 0 -10", "wait 0.1");
 		Assert.Equal (FollowTarget.instance.target, Get ("Player").transform);
 		Assert.InRange (Get ("PlayerPointer").transform.eulerAngles.y, 179.9f, 180.1f);
+		Run ("enter ComputerScan", "wait 1");
+		Assert.False (Active ("Player"));
+		Assert.Equal (new Vector3 (0, 7.5f, -10), Get ("MapCamera").transform.position);
+		Assert.DoesNotContain ("NullReferenceException", Printed);
 	}
 
 	[Fact]

@@ -85,6 +85,7 @@ public class CameraMove : MonoBehaviour
 					}
 				}
 
+				distance = Mathf.Clamp (distance, minDistance, maxDistance);
 				x = ClampAngle (x, xMinLimit, xMaxLimit);
 				y = ClampAngle (y, yMinLimit, yMaxLimit);
           
@@ -93,6 +94,8 @@ public class CameraMove : MonoBehaviour
 				// Moves a fraction Time.deltaTime * cameraSpeed toward the goal per frame, e.g.
 				// 0.016 * 5 = 0.08.
 				target.localRotation = Quaternion.Slerp(target.localRotation ,rotation, Time.deltaTime * cameraSpeed);
+				// The camera sits distance units behind target along its eased view.
+				transform.position = target.rotation * position + target.position;
 			}
 		}
 	}

@@ -191,7 +191,7 @@ public class CollisionManager : MonoBehaviour
                 if (gameObject.tag == "Parked" && other.gameObject.name.Contains("Luxary"))
                 {
                     // The car must be within 1.5 units of the spot's centre; leaving that radius
-                    // resets the progress bar.
+                    // resets the progress bar and the seconds held.
                     float dist = Vector3.Distance(other.transform.position, transform.position);
                     if(dist < 1.5f)
                     {
@@ -242,6 +242,7 @@ public class CollisionManager : MonoBehaviour
                         GameManager.instance.MissionTargets[93].GetComponent<Animator>().enabled = false;
                         GameManager.instance.MissionTargets[93].GetComponent<Image>().fillAmount = 0f;
                         GameManager.instance.MissionTargets[93].SetActive(false);
+                        tempno = 0;
                     }
                 }
                 if (gameObject.tag == "GarageDoor")
@@ -466,6 +467,7 @@ public class CollisionManager : MonoBehaviour
                         GameManager.instance.MissionTargets[93].GetComponent<Animator>().enabled = false;
                         GameManager.instance.MissionTargets[93].GetComponent<Image>().fillAmount = 0f;
                         GameManager.instance.MissionTargets[93].SetActive(false);
+                        tempno = 0;
                     }
                 }
             }
@@ -639,7 +641,7 @@ public class CollisionManager : MonoBehaviour
             }
             // Any trigger not used as a mission zone is treated as a vehicle entry point: its
             // parent becomes the car the player can get into.
-            if (!GameManager.instance.picked && gameObject.tag != "DisableCam" && gameObject.tag != "GarageDoor" && gameObject.tag != "Parked" && gameObject.tag != "LookAt" && gameObject.tag != "LookAt2")
+            if (!GameManager.instance.picked && gameObject.tag != "DisableCam" && gameObject.tag != "GarageDoor" && gameObject.tag != "Parked" && gameObject.tag != "LookAt" && gameObject.tag != "LookAt2" && gameObject.tag != "InEyes" && gameObject.tag != "Ring" && gameObject.tag != "End")
             {
 				if (PlayerPrefs.GetInt ("UserLevel") == 1) {
 					// First-car tutorial in level 1: pauses the game once and saves a flag so it

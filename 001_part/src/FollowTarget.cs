@@ -14,11 +14,15 @@ public class FollowTarget : MonoBehaviour {
     /// Runs after every Update, so the player's movement this frame is already applied.
     /// </summary>
     private void LateUpdate() {
-        // Destroyed objects test false in Unity, so this also re-finds a destroyed player.
+        // Destroyed objects test false in Unity, so this also re-finds a destroyed player. While no
+        // active object carries the tag, the last target is kept.
         if (!target || !target.gameObject.activeInHierarchy)
         {
-            target = GameObject.FindGameObjectWithTag("Player").transform;
+            GameObject player = GameObject.FindGameObjectWithTag("Player");
+            if (player)
+                target = player.transform;
         }
-        transform.position = target.position + offset;
+        if (target)
+            transform.position = target.position + offset;
     }
 }

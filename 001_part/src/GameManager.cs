@@ -97,8 +97,7 @@ public class GameManager : MonoBehaviour {
 				CurrentObjectiveCar.text = Objectives [10];
 			}
 		}
-		// The toggle sprite reflects the current RCC steering setting. ChangeControl, however,
-		// starts from its own controlswitch flag, which Start resets to false.
+		// The toggle sprite reflects the current RCC steering setting, which ChangeControl flips.
 		if (RCC_Settings.instance.useSteeringWheelForSteering) {
 			MissionTargets [98].GetComponent<Image> ().sprite = Buttons;
 		} else {
@@ -157,8 +156,8 @@ public class GameManager : MonoBehaviour {
 
 			if (StartTimer) {
 				// The countdown stops at 1, not 0, so the end branch fires with about one second
-				// still shown. It also runs every frame after that, so for level 6 DoneLevel6 is
-				// queued again each frame.
+				// still shown. It runs every frame after that until the level ends the timer; level
+				// 6 ends it at once, so DoneLevel6 is queued only once.
 				if (MissionTime > 1) {
 					// Scaled delta time, so the countdown freezes whenever timeScale is 0, such as
 					// during the level 6 briefing.
@@ -181,6 +180,7 @@ public class GameManager : MonoBehaviour {
 						MissionTargets [34].SetActive (false);
 						CurrentObjective.text = "Bomb Diffused!!";
 						CurrentObjectiveCar.text = "Bomb Diffused!!";
+						StartTimer = false;
 						Invoke ("DoneLevel6", 5f);
 					}
 					if (PlayerPrefs.GetInt ("UserLevel") == 8) {
@@ -214,11 +214,12 @@ public class GameManager : MonoBehaviour {
 				MissionTargets [36].GetComponent<Text> ().text = tempspeed.ToString ("####");
 				if (tempspeed <= 60f) {
 					if (MissionTargets [35].GetComponent<Image> ().fillAmount == 1) {
-						MissionTargets [37].SetActive (true);
-						// This branch runs every frame while the fill stays at 1, so
-						// MissionFailedNow is queued again each frame until something hides the
-						// bomb UI or stops the game.
-						Invoke ("MissionFailedNow", 1.5f);
+						// This branch runs every frame while the fill stays at 1; only the first,
+						// which turns on MissionTargets[37], queues MissionFailedNow.
+						if (!MissionTargets [37].activeSelf) {
+							MissionTargets [37].SetActive (true);
+							Invoke ("MissionFailedNow", 1.5f);
+						}
 					} else {
 						MissionTargets [35].GetComponent<Image> ().fillAmount = MissionTargets [35].GetComponent<Image> ().fillAmount + 0.2f * Time.deltaTime;
 					}
@@ -244,15 +245,15 @@ public class GameManager : MonoBehaviour {
 						if (MissionTargets [59].GetComponent<Image> ().fillAmount < 1) {
 							MissionTargets [59].GetComponent<Image> ().fillAmount = MissionTargets [59].GetComponent<Image> ().fillAmount + 0.05f * Time.deltaTime;
 						}
-						else {
+						else if (MissionTargets [58].activeSelf) {
 							MissionTargets [91].GetComponent<AudioSource> ().enabled = false;
 							MissionTargets [92].GetComponent<AudioSource> ().enabled = true;
 							MissionTargets [27].SetActive (false);
 							MissionTargets [33].SetActive (false);
 							MissionTargets [58].SetActive (false);
 							CurrentObjectiveCar.text = "She Agreed not to testify";
-							// Once full, this branch repeats every frame and queues
-							// MissionComplete8 each time, until the scene is no longer updating.
+							// Once full, this branch runs while MissionTargets[58] is shown and hides
+							// it, so MissionComplete8 is queued only once.
 							Invoke ("MissionComplete8", 1.5f);
 						}
 					}
@@ -355,9 +356,10 @@ public class GameManager : MonoBehaviour {
 				Controls [4].SetActive (true);
 				picked = false;
 			}	
-		} else {
+		} else if (picked) {
 			// With no car controller on TempPlayerV1, this calls ExitCar again, which calls
-			// ResetPosition again. Nothing here ends that loop.
+			// ResetPosition again; clearing picked first makes that the only repeat.
+			picked = false;
 			ExitCar ();
 			Debug.LogError ("InsideMasla");
 		}
@@ -623,11 +625,13 @@ public class GameManager : MonoBehaviour {
 		AdsManager.Instance.showRewardedUnity ();
 	}
 	/// <summary>
-	/// Declining the video hides the prompt and goes straight to the failure screen.
+	/// Declining the video hides the prompt, ends the timer so that its end does not show the
+	/// prompt again, and goes straight to the failure screen.
 	/// </summary>
 	public void CloseWatchVideo()
 	{
 		MissionTargets [97].SetActive (false);
+		StartTimer = false;
 		Controls [2].SetActive (false);
 		Controls [3].SetActive (false);
 		Controls [4].SetActive (false);
@@ -698,8 +702,7 @@ public class GameManager : MonoBehaviour {
 	}
 	public void ChangeControl()
 	{
-		// The first press always selects steering-wheel mode, whatever RCC_Settings held before.
-		controlswitch = !controlswitch;
+		controlswitch = !RCC_Settings.instance.useSteeringWheelForSteering;
 		if (controlswitch) {
 			RCC_Settings.instance.useSteeringWheelForSteering = true;
 			MissionTargets [98].GetComponent<Image> ().sprite = Buttons;

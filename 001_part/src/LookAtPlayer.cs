@@ -10,13 +10,17 @@ public class LookAtPlayer : MonoBehaviour {
     }
 
     /// <summary>
-    /// Faces the player each frame; ExitCar clears TargetMission, so it is found again here.
+    /// Faces the player each frame; ExitCar clears TargetMission, so it is found again here. While
+    /// no active object carries the tag, the last target is kept.
     /// </summary>
     private void LateUpdate() {
         if (!TargetMission || !TargetMission.gameObject.activeInHierarchy)
         {
-            TargetMission = GameObject.FindGameObjectWithTag("Player").transform;
+            GameObject player = GameObject.FindGameObjectWithTag("Player");
+            if (player)
+                TargetMission = player.transform;
         }
-        transform.LookAt(TargetMission);
+        if (TargetMission)
+            transform.LookAt(TargetMission);
     }
 }

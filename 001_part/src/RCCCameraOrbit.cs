@@ -24,10 +24,10 @@ public class RCCCameraOrbit : MonoBehaviour {
     }
     void LateUpdate(){
         if(target) {
-            // Eases each axis toward the raw mouse value by 0.5 per frame; a jump from 0 to 2
-            // takes four frames.
-            xAxis = xAxis == Input.GetAxis("Mouse X") ? xAxis : xAxis < Input.GetAxis("Mouse X") ? xAxis + .5f : xAxis - .5f;
-            yAxis = yAxis == Input.GetAxis("Mouse Y") ? yAxis : yAxis < Input.GetAxis("Mouse Y") ? yAxis + .5f : yAxis - .5f;
+            // Eases each axis toward the raw mouse value by at most 0.5 per frame; a jump from 0 to
+            // 2 takes four frames.
+            xAxis = Mathf.Clamp(Input.GetAxis("Mouse X"), xAxis - .5f, xAxis + .5f);
+            yAxis = Mathf.Clamp(Input.GetAxis("Mouse Y"), yAxis - .5f, yAxis + .5f);
             x += xAxis * xSpeed * .02f;
             y -= yAxis * ySpeed * .02f;
             y = ClampAngle(y, yMinLimit, yMaxLimit);
