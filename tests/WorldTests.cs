@@ -76,6 +76,10 @@ public class WorldTests : Play
 		Assert.InRange (Vector3.Distance (view.position, car.position), 14.9f, 15.1f);
 		Vector3 level = Get ("MenuCamera").GetComponent<camRot> ().getAccelerometer (new Vector3 (0, 0, -1));
 		Assert.InRange (level.x, 0.99f, 1.01f);
+		view.eulerAngles = new Vector3 (-10, 200, 0);
+		Get ("MenuCamera").GetComponent<camRot> ().Start ();
+		Run ("wait 0.1");
+		Assert.InRange (view.eulerAngles.x, 349.9f, 350.1f);
 
 		Transform orbit = Get ("OrbitCamera").transform;
 		Run ("axis Mouse X 2", "wait 0.1");

@@ -158,15 +158,15 @@ public class camRot : MonoBehaviour
 	}
 
 		/// <summary>
-		/// Wraps by 180, not 360, so an angle past ±180 is only shifted once before the clamp to
+		/// Wraps an angle past ±180 by 360 once, so 350 reads as -10, before the clamp to
 		/// [min, max].
 		/// </summary>
 		public static float ClampAngle (float angle, float min, float max) 
 	{
 		if (angle < -180)
-			angle += 180;
+			angle += 360;
 		if (angle > 180)
-			angle -= 180;
+			angle -= 360;
 		return Mathf.Clamp (angle, min, max);
 	}
 	
