@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -93,7 +92,7 @@ public class FlowTests : Play
 	{
 		Level (2);
 		Run ("click GameplayPauseButton", "click RestartPauseButton", "wait 0.1");
-		Assert.Equal (2, Regex.Matches (Printed, "scene Gameplay").Count);
+		Assert.Equal (2, Count ("scene Gameplay"));
 		Assert.True (Active ("ObjectiveUI"));
 		Assert.Equal (1f, Time.timeScale);
 		Run ("click OkButton", "click GameplayPauseButton", "click MenuPauseButton", "wait 0.1");
